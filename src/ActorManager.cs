@@ -69,7 +69,7 @@ namespace _490final
 
         public void ToggleSpawner()
         {
-            if (levelSpawner.State == Spawner.SpawningState.notspawning)
+            if (levelSpawner.State == Spawner.SpawnState.Idle)
             {
                 levelSpawner.BeginSpawning();
                 // While coins are spawning, the player cannot move components. Stopping the

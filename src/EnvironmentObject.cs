@@ -13,7 +13,7 @@ namespace _490final
     /// </summary>
     abstract class EnvironmentObject : RectangleWithPhysics
     {
-        public EnvironmentObject(Vector2 center, float width, float height, float rotation, float static_friction, float bounciness)
+        public EnvironmentObject(Vector2 center, float width, float height, float rotation = 0, float static_friction = 0.0f, float bounciness = 0.0f)
             : base(center, width, height, rotation, static_friction, bounciness)
         {
         }

@@ -392,7 +392,7 @@ namespace _490final
                     // The HUD gets the first chance at a tap; only a tap the HUD does not use goes
                     // on to the level's actors.
                     TapResult tapResult = gameHud.HandleSingleTap(g.Position, ref allLevels[currentLevel].levelActorMgr);
-                    if (tapResult == TapResult.noTapActionTaken)
+                    if (tapResult == TapResult.tappedNothing)
                     {
                         allLevels[currentLevel].levelActorMgr.HandleSingleTap(g.Position);
                     }

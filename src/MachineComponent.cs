@@ -26,7 +26,7 @@ namespace _490final
         }
         private ComponentState currentState;
 
-        public MachineComponent(Vector2 center, float width, float height, float rotation, float static_friction, float bounciness)
+        public MachineComponent(Vector2 center, float width, float height, float rotation = 0, float static_friction = 0.0f, float bounciness = 0.0f)
             : base(center, width, height, rotation, static_friction, bounciness)
         {
             currentState = ComponentState.notSelected;

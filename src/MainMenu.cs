@@ -42,7 +42,7 @@ namespace _490final
 
             // This button has no texture and an empty label, and Show never adds it to the draw
             // set, so it stays invisible while still hit-testable.
-            buttons[3] = new MainMenuButton(MainMenuButton.MenuPress.cynoraMode);
+            buttons[3] = new MainMenuButton(MainMenuButton.MenuPress.kelvinMode);
             buttons[3].Label = "";
             buttons[3].LabelColor = Color.Black;
 
