@@ -261,8 +261,8 @@ namespace _490final
             return componentCounts[buttonIndex];
         }
         /// <summary>
-        /// Returns one part to the allowance. The index for each part type depends on the level,
-        /// and a type that the current level does not list is silently ignored.
+        /// Returns one part to the allowance, at the index getNewComponent spends it from: wood
+        /// ramp 0, metal ramp 1, mover 2, cannon 3, fan 4. Any other type changes nothing.
         /// </summary>
         public void incrementComponentCount(ComponentType type)
         {
@@ -297,10 +297,10 @@ namespace _490final
                         case ComponentType.rampMetal:
                             componentCounts[1]++;
                             break;
-                        case ComponentType.rampDecreasing:
+                        case ComponentType.lifter:
                             componentCounts[2]++;
                             break;
-                        case ComponentType.rampIncreasing:
+                        case ComponentType.cannon:
                             componentCounts[3]++;
                             break;
                         case ComponentType.fan:
@@ -311,16 +311,16 @@ namespace _490final
                 case 2:
                     switch (type)
                     {
-                        case ComponentType.rampHorizontal:
+                        case ComponentType.rampWood:
                             componentCounts[0]++;
                             break;
-                        case ComponentType.rampVertical:
+                        case ComponentType.rampMetal:
                             componentCounts[1]++;
                             break;
-                        case ComponentType.rampDecreasing:
+                        case ComponentType.lifter:
                             componentCounts[2]++;
                             break;
-                        case ComponentType.rampIncreasing:
+                        case ComponentType.cannon:
                             componentCounts[3]++;
                             break;
                         case ComponentType.fan:
