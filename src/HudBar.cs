@@ -114,11 +114,13 @@ namespace _490final
         }
 
         /// <summary>
-        /// Puts the go button and timer back to their start values for a new level.
+        /// Puts the go button, the movement lock and the timer back to their start values for a new
+        /// level.
         /// </summary>
         public void SetAvailableComponents(ref Level levelRef)
         {
             //stop the level
+            FinalGame.allowMovement = true;
             goStopButton.Texture = "goButton";
             goStopButton.Label = "GO";
             goStopButton.LabelColor = Color.White;
