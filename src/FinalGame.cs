@@ -15,15 +15,15 @@ namespace _490final
     public class FinalGame : XNACS1Base
     {
         /// <summary>
-        /// Seconds to wait after the last coin is used before the level-end screen appears; with 40
-        /// ticks per second that is 5 * 40 = 200 ticks.
+        /// Seconds to wait after the last coin is used before the level-end screen appears, in the
+        /// world's ticks: with 60 ticks per second that is 5 * 60 = 300 ticks.
         /// </summary>
         const int DELAY_AFTER_COINS = 5;
-        const int TICKS_PER_SECOND = 40;
+        static readonly int TICKS_PER_SECOND = World.TicksInASecond;
         
         /// <summary>
-        /// Counts down only while every spawned coin has been used, and is reset to the full 200
-        /// ticks whenever a level is entered.
+        /// Counts down only while every spawned coin has been used, and is reset to the full delay
+        /// whenever a level is entered.
         /// </summary>
         int ticksUntilLevelEnd = DELAY_AFTER_COINS * TICKS_PER_SECOND;
 
