@@ -375,10 +375,10 @@ namespace _490final
                             float wWidth = allLevels[currentLevel].background.Width - min.X;
                             float wHeight = allLevels[currentLevel].background.Height - min.Y;
 
-                            if (wWidth < World.WorldDimension.X) { min.X = World.WorldDimension.X - World.WorldMin.X; }
+                            if (wWidth < World.WorldDimension.X) { min.X = allLevels[currentLevel].background.Width - World.WorldDimension.X; }
                             // The vertical limit leaves out the HUD bar's height so the HUD does
                             // not cover the top of the background.
-                            if (wHeight < World.WorldDimension.Y - gameHud.HudHeight) { min.Y = (World.WorldDimension.Y - World.WorldMin.Y) - gameHud.HudHeight; }
+                            if (wHeight < World.WorldDimension.Y - gameHud.HudHeight) { min.Y = allLevels[currentLevel].background.Height - (World.WorldDimension.Y - gameHud.HudHeight); }
 
                             // Keep the zoomed width (level width / currentZoom) so panning never
                             // changes the zoom.
