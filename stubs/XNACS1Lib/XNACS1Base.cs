@@ -141,8 +141,14 @@ namespace XNACS1Lib
 
             if (!string.IsNullOrEmpty(primitive.Label))
             {
-                Vector2 textSize = font.MeasureString(primitive.Label);
-                spriteBatch.DrawString(font, primitive.Label, position - textSize / 2, primitive.LabelColor);
+                // Each line is centred on its own; the block is centred on the primitive.
+                string[] lines = primitive.Label.Split('\n');
+                Vector2 linePosition = position - new Vector2(0, lines.Length * font.LineHeight / 2f);
+                foreach (string line in lines)
+                {
+                    spriteBatch.DrawString(font, line, linePosition - new Vector2(font.MeasureString(line).X / 2, 0), primitive.LabelColor);
+                    linePosition.Y += font.LineHeight;
+                }
             }
         }
 
