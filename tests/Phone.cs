@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -19,10 +18,6 @@ namespace _490final.Tests
     /// </summary>
     sealed class Phone : IDisposable
     {
-        static readonly MethodInfo addTouchEvent = typeof(TouchPanel).GetMethod("AddEvent",
-            BindingFlags.Static | BindingFlags.NonPublic, null,
-            new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) }, null);
-
         readonly StringWriter console = new StringWriter();
         readonly Stopwatch sinceLift = new Stopwatch();
         readonly TextWriter standardOut = Console.Out;
@@ -54,7 +49,7 @@ namespace _490final.Tests
 
         public static void AddTouch(TouchLocationState state, Vector2 position)
         {
-            addTouchEvent.Invoke(null, new object[] { 1, state, position });
+            XNACS1Base.addTouchEvent.Invoke(null, new object[] { 1, state, position });
         }
 
         void Touch(TouchLocationState state, Vector2 position)

@@ -25,7 +25,7 @@ namespace XNACS1Lib
         /// <summary>
         /// MonoGame's internal TouchPanel.AddEvent(int, TouchLocationState, Vector2).
         /// </summary>
-        static readonly MethodInfo addTouchEvent = typeof(TouchPanel).GetMethod("AddEvent",
+        internal static readonly MethodInfo addTouchEvent = typeof(TouchPanel).GetMethod("AddEvent",
             BindingFlags.Static | BindingFlags.NonPublic, null,
             new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) }, null);
 
