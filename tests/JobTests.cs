@@ -147,7 +147,7 @@ namespace _490final.Tests
 
                 phone.Tap(360, 400);
                 Cannon cannon = Assert.Single(phone.DrawnOf<Cannon>());
-                Assert.Equal(XNACS1Base.World.WorldMin + new Vector2(50, 250 / 3f), cannon.Center, new NearlyEqual());
+                RuleTests.AssertNear(XNACS1Base.World.WorldMin + new Vector2(50, 250 / 3f), cannon.Center);
                 Assert.True(FinalGame.isZoomed);
                 Assert.Null(phone.Shown("Cannon"));
 
@@ -295,19 +295,6 @@ namespace _490final.Tests
                 Assert.NotNull(phone.Shown("50"));
                 phone.Tap(48, 40);
                 Assert.NotNull(phone.Shown("Wood Ramp"));
-            }
-        }
-
-        sealed class NearlyEqual : System.Collections.Generic.IEqualityComparer<Vector2>
-        {
-            public bool Equals(Vector2 a, Vector2 b)
-            {
-                return Vector2.Distance(a, b) < 0.001f;
-            }
-
-            public int GetHashCode(Vector2 v)
-            {
-                return 0;
             }
         }
     }

@@ -27,7 +27,7 @@ namespace _490final.Tests
             return coin;
         }
 
-        static void AssertNear(Vector2 expected, Vector2 actual)
+        internal static void AssertNear(Vector2 expected, Vector2 actual)
         {
             Assert.True(Vector2.Distance(expected, actual) < 0.001f, "expected " + expected + ", was " + actual);
         }
