@@ -206,13 +206,16 @@ namespace _490final
             levelActorMgr.addEnvironmentalObject(new Wall(new Vector2(background.Width - 25, 0 - 50), (50), 105, 0f, .0f, 0.5f));
 
             // A full-width shelf halfway up the background, which separates the spawner from the
-            // piggy bank.
-            levelActorMgr.addEnvironmentalObject(new Wall(new Vector2(background.Width / 2, background.Height / 2), (200 + background.Width), 4, 0f, .75f, 0.05f));
+            // piggy bank. It is made before the portals so they are drawn over it, and added after
+            // them so a coin falling onto a portal meets the portal first.
+            Wall shelf = new Wall(new Vector2(background.Width / 2, background.Height / 2), (200 + background.Width), 4, 0f, .75f, 0.05f);
 
             // These two portals mirror each other. Each sits 70 units to one side of centre and
             // sends coins to the other side, 75 units from centre.
             levelActorMgr.addEnvironmentalObject(new StaticPortal(new Vector2(XNACS1Base.World.WorldDimension.X / 2 + 70, 150), new Vector2(XNACS1Base.World.WorldDimension.X / 2 - 75, 100), 30f, 3, true, Vector2.Zero));
             levelActorMgr.addEnvironmentalObject(new StaticPortal(new Vector2(XNACS1Base.World.WorldDimension.X / 2 - 70, 150), new Vector2(XNACS1Base.World.WorldDimension.X / 2 + 75, 100), 30f, 3, true, Vector2.Zero));
+
+            levelActorMgr.addEnvironmentalObject(shelf);
 
             //Add Spawner
             levelActorMgr.newSpawner(new Spawner(new Vector2(XNACS1Base.World.WorldDimension.X / 2, 280), 15f, 30f, 0f, 0f, 0f, 50, 20, 60f, false, 0, 0));
