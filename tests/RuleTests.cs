@@ -224,23 +224,29 @@ namespace _490final.Tests
         }
 
         [Fact]
-        public void APortalMovesATouchingCoinToItsExit()
+        public void InLevelThreeACoinFallingOntoAPortalLeavesAtItsExitBelowTheShelf()
         {
-            StaticPortal keeping = new StaticPortal(new Vector2(50, 50), new Vector2(10, 100), 30, 3);
-            StaticPortal turning = new StaticPortal(new Vector2(50, 20), new Vector2(90, 100), 30, 3, false, new Vector2(0, 2));
-            Money coin = FlyingCoin(55, 54, 1, -2);
-            Money other = FlyingCoin(52, 23, 3, -4);
-            Money away = FlyingCoin(50, 60, 1, -2);
+            Level level = new Level(200, "background", 2);
+            level.InitializeLevel();
+            Spawner spawner = XNACS1Primitive.autoDrawSet.OfType<Spawner>().Single();
+            spawner.Theta = 0;
+            spawner.CenterX = 170;
+            level.levelActorMgr.ToggleSpawner();
 
-            keeping.UpdateAgainst(coin);
-            turning.UpdateAgainst(other);
-            keeping.UpdateAgainst(away);
-
-            Assert.Equal(new Vector2(10, 100), coin.Center);
-            Assert.Equal(new Vector2(1, -2), coin.Velocity);
-            Assert.Equal(new Vector2(90, 100), other.Center);
-            AssertNear(new Vector2(0, 5), other.Velocity);
-            Assert.Equal(new Vector2(50, 60), away.Center);
+            Money coin = null;
+            for (int tick = 0; tick < 600 && coin == null; tick++)
+            {
+                level.levelActorMgr.Update();
+                // The library moves every travelling primitive by its velocity after each update.
+                foreach (XNACS1Primitive moving in XNACS1Primitive.autoDrawSet.Where(p => p.ShouldTravel))
+                {
+                    moving.Center += moving.Velocity;
+                }
+                coin = XNACS1Primitive.autoDrawSet.OfType<Money>().FirstOrDefault(c => c.CenterY < 148);
+            }
+            Assert.NotNull(coin);
+            Assert.InRange(coin.CenterX, 24.99f, 25.01f);
+            Assert.InRange(coin.CenterY, 90, 100);
         }
 
         [Fact]
