@@ -237,11 +237,7 @@ namespace _490final.Tests
             for (int tick = 0; tick < 600 && coin == null; tick++)
             {
                 level.levelActorMgr.Update();
-                // The library moves every travelling primitive by its velocity after each update.
-                foreach (XNACS1Primitive moving in XNACS1Primitive.autoDrawSet.Where(p => p.ShouldTravel))
-                {
-                    moving.Center += moving.Velocity;
-                }
+                XNACS1Base.MoveTravellingPrimitives();
                 coin = XNACS1Primitive.autoDrawSet.OfType<Money>().FirstOrDefault(c => c.CenterY < 148);
             }
             Assert.NotNull(coin);

@@ -80,6 +80,15 @@ namespace XNACS1Lib
         {
             HandMouseToTouchPanel();
             UpdateWorld();
+            MoveTravellingPrimitives();
+            base.Update(gameTime);
+        }
+
+        /// <summary>
+        /// Moves each primitive whose ShouldTravel is true by its velocity, once a tick.
+        /// </summary>
+        internal static void MoveTravellingPrimitives()
+        {
             foreach (XNACS1Primitive primitive in XNACS1Primitive.autoDrawSet)
             {
                 if (primitive.ShouldTravel)
@@ -87,7 +96,6 @@ namespace XNACS1Lib
                     primitive.Center += primitive.Velocity;
                 }
             }
-            base.Update(gameTime);
         }
 
         /// <summary>
