@@ -47,14 +47,9 @@ namespace _490final.Tests
             }
         }
 
-        public static void AddTouch(TouchLocationState state, Vector2 position)
-        {
-            XNACS1Base.addTouchEvent.Invoke(null, new object[] { 1, state, position });
-        }
-
         void Touch(TouchLocationState state, Vector2 position)
         {
-            AddTouch(state, position);
+            XNACS1Base.addTouchEvent.Invoke(null, new object[] { 1, state, position });
             Game.RunOneFrame();
             if (state == TouchLocationState.Released)
             {
