@@ -99,8 +99,9 @@ namespace _490final
 
             // Find the vector from fan to ball 
             Vector2 vectorFromFanToBall = ball.Center - Center;
-            // Coins more than 35 units from the fan centre, or not ahead of it, are left alone.
-            float lengthOfSpanForSweep = 35;
+            // Coins past the far edge of the drawn wind area (57 units from the centre of a 20-wide
+            // fan), or not ahead of it, are left alone.
+            float lengthOfSpanForSweep = Width / 2 + areaOfEffect.Width - 3;
             if (vectorFromFanToBall.Length() < lengthOfSpanForSweep) // balls outside of this will not be affected
             {
                 // Project the vector fromFanToBall onto the direction the fan blows

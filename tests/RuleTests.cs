@@ -211,7 +211,8 @@ namespace _490final.Tests
         [InlineData(60, 52, true)]
         [InlineData(60, 62, false)]
         [InlineData(40, 50, false)]
-        [InlineData(90, 50, false)]
+        [InlineData(100, 50, true)]
+        [InlineData(110, 50, false)]
         public void AFanBlowsOnlyCoinsInsideTheConeInFrontOfIt(float x, float y, bool blown)
         {
             Fan fan = new Fan(new Vector2(50, 50));
