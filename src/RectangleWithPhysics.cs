@@ -199,6 +199,7 @@ namespace _490final
                     velocity_N = velocity_N + WorldPhysics.Gravity;
                     rectangle.Center = ptT + (float)Math.Sign(dN) * (tolN * N);
                     velocity_N = velocity_N * -1;
+                    rectangle.Velocity = velocity_T * T + velocity_N * N;
                 }
             }
             else
@@ -211,6 +212,7 @@ namespace _490final
                 {
                     rectangle.Center = Center + dN * N + (float)Math.Sign(dT) * (tolT * T);
                     velocity_T = velocity_T * -1;
+                    rectangle.Velocity = velocity_T * T + velocity_N * N;
                 }
             }
         }

@@ -121,6 +121,24 @@ namespace _490final.Tests
         }
 
         [Fact]
+        public void AWallPushesAMovingBlockOutAndTurnsItsSpeedBack()
+        {
+            Wall wall = new Wall(new Vector2(50, 50), 40, 10, 0, 0.5f, 0.25f);
+
+            XNACS1Rectangle onTop = new XNACS1Rectangle(new Vector2(50, 56), 4, 4);
+            onTop.Velocity = new Vector2(1, -3);
+            wall.UpdateAgainst(onTop);
+            AssertNear(new Vector2(50, 57), onTop.Center);
+            AssertNear(new Vector2(1, 3 - WorldPhysics.Gravity), onTop.Velocity);
+
+            XNACS1Rectangle atSide = new XNACS1Rectangle(new Vector2(71, 51), 4, 4);
+            atSide.Velocity = new Vector2(-2, 0);
+            wall.UpdateAgainst(atSide);
+            AssertNear(new Vector2(72, 51), atSide.Center);
+            AssertNear(new Vector2(2, 0), atSide.Velocity);
+        }
+
+        [Fact]
         public void ThePiggyBankCountsAndGrowsOnlyForDrawnCoins()
         {
             TextWriter standardOut = Console.Out;
