@@ -64,12 +64,13 @@ namespace _490final
             float vNormal = Vector2.Dot(circle.Velocity, normalDir);
 
             // Find the scaling factors
-            float distRight = 1 / Vector2.Dot(distance, rightDir);
-            float distNormal = 1 / Vector2.Dot(distance, normalDir);
+            // A circle centred on an axis gets no push along that axis.
+            float distRight = Vector2.Dot(distance, rightDir) == 0 ? 0 : 1 / Vector2.Dot(distance, rightDir);
+            float distNormal = Vector2.Dot(distance, normalDir) == 0 ? 0 : 1 / Vector2.Dot(distance, normalDir);
 
             // Update the velocities to greater speed
-            vRight = pushForce * distRight;
-            vNormal = pushForce * distNormal;
+            vRight += pushForce * distRight;
+            vNormal += pushForce * distNormal;
 
             // Combine velocities
             circle.Velocity = vRight * rightDir + vNormal * normalDir;

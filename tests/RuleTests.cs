@@ -139,6 +139,18 @@ namespace _490final.Tests
         }
 
         [Fact]
+        public void ARepulsorAddsAPushAwayFromItsCentreToACoinsSpeed()
+        {
+            Repulsor repulsor = new Repulsor(new Vector2(50, 50));
+            Money coin = FlyingCoin(52, 53, 1, -2);
+
+            repulsor.UpdateAgainst(coin);
+
+            // The push along each axis is the force over the coin's offset on it: 4 / 2 and 4 / 3.
+            AssertNear(new Vector2(1 + 4 / 2f, -2 + 4 / 3f), coin.Velocity);
+        }
+
+        [Fact]
         public void ThePiggyBankCountsAndGrowsOnlyForDrawnCoins()
         {
             TextWriter standardOut = Console.Out;
