@@ -37,8 +37,8 @@ namespace _490final
 
         public ActorManager(float levelWidth, float levelHeight, int hardCodedLevel)
         {
-            _levelWidth = levelHeight;
-            _levelHeight = levelWidth;
+            _levelWidth = levelWidth;
+            _levelHeight = levelHeight;
             machineComponentList = new LinkedList<MachineComponent>();
             environmentObjectList = new LinkedList<EnvironmentObject>();
         }

@@ -37,7 +37,7 @@ namespace _490final
                         obj.Center += NormalDirection * (Height / 100);
                         
                         //calculate how much it would have rotated
-                        float rot = Height / 64 / ((Money)(obj)).Radius * 180 / (float)Math.PI;
+                        float rot = Height / 100 / ((Money)(obj)).Radius * 180 / (float)Math.PI;
                         ((Money)(obj)).RotateAngle -= rot;
                         
                         
