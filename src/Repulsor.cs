@@ -65,8 +65,10 @@ namespace _490final
 
             // Find the scaling factors
             // A circle centred on an axis gets no push along that axis.
-            float distRight = Vector2.Dot(distance, rightDir) == 0 ? 0 : 1 / Vector2.Dot(distance, rightDir);
-            float distNormal = Vector2.Dot(distance, normalDir) == 0 ? 0 : 1 / Vector2.Dot(distance, normalDir);
+            float offsetRight = Vector2.Dot(distance, rightDir);
+            float offsetNormal = Vector2.Dot(distance, normalDir);
+            float distRight = offsetRight == 0 ? 0 : 1 / offsetRight;
+            float distNormal = offsetNormal == 0 ? 0 : 1 / offsetNormal;
 
             // Update the velocities to greater speed
             vRight += pushForce * distRight;
