@@ -242,8 +242,8 @@ namespace _490final
             bool returnValue = false;
 
             // Our checks assume top to bottom, left to right
-            float newX = touchLocation.Y;
-            float newY = touchLocation.X;
+            float touchY = touchLocation.Y;
+            float touchX = touchLocation.X;
 
             // Boundaries of the button.
             float upperBoundary = menuButtons[buttonIndex].CenterY + menuButtons[buttonIndex].Height / 2;
@@ -252,7 +252,7 @@ namespace _490final
             float rightBoundary = menuButtons[buttonIndex].CenterX + menuButtons[buttonIndex].Width / 2;
 
             // If we didn't touch in bounds, we shouldn't add this now TAP
-            if  ( (newX > upperBoundary) || (newX < lowerBoundary) || ( newY < leftBoundary ) || ( newY > rightBoundary ) ) {
+            if  ( (touchY > upperBoundary) || (touchY < lowerBoundary) || ( touchX < leftBoundary ) || ( touchX > rightBoundary ) ) {
                 buttonTouchState[buttonIndex] = false;
                 return returnValue;
             }

@@ -339,20 +339,20 @@ namespace _490final
             TapResult taps = TapResult.tappedNothing;
 
             //we know that we have tapped on a space that holds no items
-            float topHud = tapLocation.Y;
+            float tappedY = tapLocation.Y;
             float tappedX = tapLocation.X;
 
             /*check to see if we tapped the components button*/
             float componentsButtonTop = componentsButton.CenterY + componentsButton.Height / 2;
             float componentsButtonBottom = componentsButton.CenterY - componentsButton.Height / 2;
             float componentsButtonLeft = componentsButton.CenterX - componentsButton.Width / 2;
-            float componentsButtonRigth = componentsButton.CenterX + componentsButton.Width / 2;
+            float componentsButtonRight = componentsButton.CenterX + componentsButton.Width / 2;
 
             // Edges count as inside; the negated comparisons include the boundary.
-            if ( !(topHud > componentsButtonTop) &&
-                 !(topHud < componentsButtonBottom) &&
+            if ( !(tappedY > componentsButtonTop) &&
+                 !(tappedY < componentsButtonBottom) &&
                  !(tappedX < componentsButtonLeft) &&
-                 !(tappedX > componentsButtonRigth) )
+                 !(tappedX > componentsButtonRight) )
             {
                 // The tap still reports addComponent when movement is not allowed, though the menu
                 // stays closed.
@@ -372,8 +372,8 @@ namespace _490final
             float zoomButtonRight = zoomButton.CenterX + zoomButton.Width / 2;
 
             // The zoom button needs FinalGame.allowMovement, unlike go/stop.
-            if ( !(topHud > zoomButtonTop) &&
-                 !(topHud < zoomButtonBottom) &&
+            if ( !(tappedY > zoomButtonTop) &&
+                 !(tappedY < zoomButtonBottom) &&
                  !(tappedX < zoomButtonLeft) &&
                  !(tappedX > zoomButtonRight) && FinalGame.allowMovement)
             {
@@ -400,8 +400,8 @@ namespace _490final
             float buttonLeft = goStopButton.CenterX - goStopButton.Width / 2;
             float buttonRight = goStopButton.CenterX + goStopButton.Width / 2;
 
-            if ( !(topHud > buttonTop) &&
-                 !(topHud < buttonBottom) &&
+            if ( !(tappedY > buttonTop) &&
+                 !(tappedY < buttonBottom) &&
                  !(tappedX < buttonLeft) &&
                  !(tappedX > buttonRight) )
             {

@@ -125,14 +125,13 @@ namespace _490final
         }
 
         /// <summary>
-        /// The tap's X and Y are swapped, newX holds Y and is checked against the vertical bounds,
-        /// so the tap is expected in a rotated frame. Edges count as inside.
+        /// A tap on an edge counts as inside.
         /// </summary>
         public bool TouchedRemoveButton( Vector2 touchLocation )
         {
             // Coordinates of touch location
-            float newX = touchLocation.Y;
-            float newY = touchLocation.X;
+            float touchY = touchLocation.Y;
+            float touchX = touchLocation.X;
 
             // Boundaries of button
             float upperBoundary = remove.CenterY + (remove.Height / 2);
@@ -141,7 +140,7 @@ namespace _490final
             float rightBoundary = remove.CenterX + (remove.Width / 2);
 
             // If outside boundaries, stop
-            if ( newX > upperBoundary || newX < lowerBoundary || newY < leftBoundary || newY > rightBoundary )
+            if ( touchY > upperBoundary || touchY < lowerBoundary || touchX < leftBoundary || touchX > rightBoundary )
             {
                 return false;
             }
@@ -154,8 +153,8 @@ namespace _490final
         public bool TouchedCancelButton(Vector2 touchLocation)
         {
             // Coordinates of touch location
-            float newX = touchLocation.Y;
-            float newY = touchLocation.X;
+            float touchY = touchLocation.Y;
+            float touchX = touchLocation.X;
 
             // Boundaries of button
             float upperBoundary = cancel.CenterY + (cancel.Height / 2);
@@ -164,7 +163,7 @@ namespace _490final
             float rightBoundary = cancel.CenterX + (cancel.Width / 2);
 
             // If outside boundaries, stop
-            if (newX > upperBoundary || newX < lowerBoundary || newY < leftBoundary || newY > rightBoundary)
+            if (touchY > upperBoundary || touchY < lowerBoundary || touchX < leftBoundary || touchX > rightBoundary)
             {
                 return false;
             }
@@ -175,14 +174,14 @@ namespace _490final
         }
 
         /// <summary>
-        /// Same swapped-axis bounds test as the remove and cancel checks, but it leaves the button
-        /// colour unchanged.
+        /// Same bounds test as the remove and cancel checks, but it leaves the button colour
+        /// unchanged.
         /// </summary>
         public bool TouchedButton ( Vector2 touchLocation, XNACS1Rectangle button )
         {
             // Coordinates of touch location
-            float newX = touchLocation.Y;
-            float newY = touchLocation.X;
+            float touchY = touchLocation.Y;
+            float touchX = touchLocation.X;
 
             // Boundaries of button
             float upperBoundary = button.CenterY + ( button.Height / 2 );
@@ -191,7 +190,7 @@ namespace _490final
             float rightBoundary = button.CenterX + ( button.Width / 2 );
 
             // If outside boundaries, stop
-            if ( newX > upperBoundary || newX < lowerBoundary || newY < leftBoundary || newY > rightBoundary )
+            if ( touchY > upperBoundary || touchY < lowerBoundary || touchX < leftBoundary || touchX > rightBoundary )
             {
                 return false;
             }
