@@ -117,11 +117,11 @@ namespace _490final
             }
             return justDragged;
         }
-        public bool HandleDoubleTap(Vector2 gesture, ref HudBar gameHud)
+        public bool HandleDoubleTap(Vector2 touchLocation, ref HudBar gameHud)
         {
             // Always returns false.
             bool noAction = false;
-            HandleSingleTap(gesture);
+            HandleSingleTap(touchLocation);
             gameHud.ShowRemoveComponentMenu(currentSelected);
 
             return noAction;

@@ -157,9 +157,9 @@ namespace _490final
         {
             // Keeps the hole near the front face: 35% of the width along FrontDirection plus a
             // small offset of kError times the height along the normal.
-            Vector2 holeCenterOffsetFromNormal = (Width * 0.35f) * FrontDirection;
-            Vector2 holePositionOffsetFromFront = (Height * kError) * NormalDirection;
-            ((XNACS1Primitive)cannonHole).Center = Center + holeCenterOffsetFromNormal + holePositionOffsetFromFront;
+            Vector2 holeOffsetAlongFront = (Width * 0.35f) * FrontDirection;
+            Vector2 holeOffsetAlongNormal = (Height * kError) * NormalDirection;
+            ((XNACS1Primitive)cannonHole).Center = Center + holeOffsetAlongFront + holeOffsetAlongNormal;
             ((XNACS1Primitive)cannonHole).TopOfAutoDrawSet();
 
             switch (state)

@@ -119,8 +119,8 @@ namespace _490final
                     float distanceAwayFromCenterFan = Vector2.Dot(vectorFromFanToBall, vectorToTurnTheBall);
 
                     float radiusOfSweep = (distanceFromFanToTheBall * vectorForSweepingBall).Length() * (float)(Math.Sin(kTheta));
-                    float aboutVelocityFanVelocity = Vector2.Dot(ball.Velocity, vectorForSweepingBall);
-                    float aboutNormalToFanVelocity = Vector2.Dot(ball.Velocity, vectorToTurnTheBall);
+                    float ballSpeedAlongFan = Vector2.Dot(ball.Velocity, vectorForSweepingBall);
+                    float ballSpeedAcrossFan = Vector2.Dot(ball.Velocity, vectorToTurnTheBall);
                     float sineOfTheta = (float)Math.Sin(kTheta);
 
                     float windMagnitude;
@@ -130,10 +130,10 @@ namespace _490final
                         windMagnitude = (1 / vectorFromFanToBall.Length()); // c/d distance fro mthe center, the furher away it is the less effected
                         // The push falls off as 1/distance. For example, a coin 10 units away
                         // gains 4.2 × 0.1 = 0.42 in the forward direction on each call.
-                        aboutVelocityFanVelocity += kWindForce * windMagnitude;
+                        ballSpeedAlongFan += kWindForce * windMagnitude;
                         // Rebuilds the velocity with the sideways part unchanged, so only the
                         // forward speed changes.
-                        ball.Velocity = aboutVelocityFanVelocity * vectorForSweepingBall + aboutNormalToFanVelocity * vectorToTurnTheBall;
+                        ball.Velocity = ballSpeedAlongFan * vectorForSweepingBall + ballSpeedAcrossFan * vectorToTurnTheBall;
 
                     }
 

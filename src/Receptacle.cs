@@ -36,8 +36,8 @@ namespace _490final
             if (circle.IsInAutoDrawSet())
             {
                 // Values 1 to 4 choose Coin1 to Coin4. Coin5 plays only if this call can return 5.
-                int soundSelecter = XNACS1Base.RandomInt(1, 5);
-                switch (soundSelecter)
+                int soundSelector = XNACS1Base.RandomInt(1, 5);
+                switch (soundSelector)
                 {
                     case 1:
                         XNACS1Base.PlayACue("Coin1");

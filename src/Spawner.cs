@@ -202,7 +202,7 @@ namespace _490final
                 UseSpriteSheetAnimation = true;
                 ticks_to_spawn = spawn_freq;
                 Money new_coin = new Money(Center, 5f, 5f);
-                Vector2 perpendicular = FrontDirection;
+                Vector2 front = FrontDirection;
                 Vector2 normal = NormalDirection;
                 // 270 degrees plus a random offset in [-theta, theta], in radians; theta 60 gives
                 // 210 to 330 degrees.
@@ -211,7 +211,7 @@ namespace _490final
                 float b = (float)Math.Sin(spawnAngle);
                 // Built from the spawner's front and normal axes, so the spray turns with the
                 // spawner's rotation.
-                Vector2 direction = a * perpendicular + b * normal;
+                Vector2 direction = a * front + b * normal;
 
                 new_coin.Velocity = kLaunchSpeed * direction;
                 new_coin.GetMoving();
