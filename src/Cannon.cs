@@ -44,7 +44,7 @@ namespace _490final
         /// </summary>
         public override void RemoveFromAutoDrawSet()
         {
-            ((XNACS1Primitive)cannonHole).RemoveFromAutoDrawSet();
+            cannonHole.RemoveFromAutoDrawSet();
             cannonHole = null;
 
             base.RemoveFromAutoDrawSet();
@@ -79,7 +79,7 @@ namespace _490final
                 // coin already held by a cannon is skipped.
                 if (!((Money)obj).amIControlled())
                 {
-                    float distance = (float)Math.Abs(Vector2.Distance(obj.Center, ((XNACS1Primitive)cannonHole).Center));
+                    float distance = Math.Abs(Vector2.Distance(obj.Center, cannonHole.Center));
 
                     if (distance < 5)
                     {
@@ -159,8 +159,8 @@ namespace _490final
             // small offset of kError times the height along the normal.
             Vector2 holeOffsetAlongFront = (Width * 0.35f) * FrontDirection;
             Vector2 holeOffsetAlongNormal = (Height * kError) * NormalDirection;
-            ((XNACS1Primitive)cannonHole).Center = Center + holeOffsetAlongFront + holeOffsetAlongNormal;
-            ((XNACS1Primitive)cannonHole).TopOfAutoDrawSet();
+            cannonHole.Center = Center + holeOffsetAlongFront + holeOffsetAlongNormal;
+            cannonHole.TopOfAutoDrawSet();
 
             switch (state)
             {

@@ -158,7 +158,7 @@ namespace _490final
                 }   
                     // Time stars are laid out right to left, starting at 0.8 of the width and
                     // stepping 0.15 of the width each time.
-                    horizontalSpace -= (float)(.15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X); //adjust next star horizontal space 
+                    horizontalSpace -= .15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X; //adjust next star horizontal space 
             }
             // The fifth star is drawn even when no time threshold is met. It does not add to
             // numStars.
@@ -167,7 +167,7 @@ namespace _490final
 
             //move down to the next row
             horizontalSpace = (float)(.2 * XNACS1Lib.XNACS1Base.World.WorldDimension.X);
-            verticalSpace -= (float)(verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y);
+            verticalSpace -= verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y;
 
             //Setup Coin Label
             coinLabel.CenterX = XNACS1Lib.XNACS1Base.World.WorldDimension.X / 2;
@@ -194,7 +194,7 @@ namespace _490final
                     coinStars[i].AddToAutoDrawSet();
                     coinStars[i].TopOfAutoDrawSet();
                 }
-                horizontalSpace += (float)(.15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X);//adjust next star horizontal space
+                horizontalSpace += .15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X;//adjust next star horizontal space
                 
             }
             // The first coin star is always drawn, even when nothing was caught. It adds nothing
@@ -203,12 +203,12 @@ namespace _490final
             coinStars[0].TopOfAutoDrawSet();
 
             horizontalSpace = (float)(.2 * XNACS1Lib.XNACS1Base.World.WorldDimension.X);
-            verticalSpace -= (float)(verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y);
+            verticalSpace -= verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y;
 
             // This is the second step down in a row, so the score row lands two rows below the
             // coins. The component row stays empty.
             horizontalSpace = (float)(.2 * XNACS1Lib.XNACS1Base.World.WorldDimension.X);
-            verticalSpace -= (float)(verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y);
+            verticalSpace -= verticalOffsetPercent * XNACS1Lib.XNACS1Base.World.WorldDimension.Y;
 
             //Setup Final Score Label
             scoreLabel.CenterX = XNACS1Lib.XNACS1Base.World.WorldDimension.X / 2;
@@ -231,7 +231,7 @@ namespace _490final
                     finalScoreStars[i].TopOfAutoDrawSet();
                 }
 
-                horizontalSpace += (float)(.15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X);
+                horizontalSpace += .15f * XNACS1Lib.XNACS1Base.World.WorldDimension.X;
                 
             }
 

@@ -68,7 +68,7 @@ namespace _490final
         private void PushInT(XNACS1Circle circle, float dT, float dN, Vector2 T, Vector2 N, ref float velocity_T, ref bool once)
         {
             float tolDist = circle.Radius + Width / 2;
-            float sign = (float)Math.Sign(dT);
+            float sign = Math.Sign(dT);
             if (Math.Abs(dT) <= tolDist)
             {
                 circle.Center = Center + dN * N + sign * (tolDist * kVectorTol * T);
@@ -84,7 +84,7 @@ namespace _490final
         private void PushInN(XNACS1Circle circle, float dN, Vector2 N, Vector2 ptT, ref float velocity_N, ref bool once)
         {
             float tolDist = circle.Radius + Height / 2;
-            float sign = (float)Math.Sign(dN);
+            float sign = Math.Sign(dN);
             if (Math.Abs(dN) <= tolDist)
             {
                 velocity_N = velocity_N + WorldPhysics.Gravity;
@@ -197,7 +197,7 @@ namespace _490final
                 if (Math.Abs(dN) < tolN) // push back N
                 {
                     velocity_N = velocity_N + WorldPhysics.Gravity;
-                    rectangle.Center = ptT + (float)Math.Sign(dN) * (tolN * N);
+                    rectangle.Center = ptT + Math.Sign(dN) * (tolN * N);
                     velocity_N = velocity_N * -1;
                     rectangle.Velocity = velocity_T * T + velocity_N * N;
                 }
@@ -210,7 +210,7 @@ namespace _490final
 
                 if (Math.Abs(dT) < tolT) // push back T
                 {
-                    rectangle.Center = Center + dN * N + (float)Math.Sign(dT) * (tolT * T);
+                    rectangle.Center = Center + dN * N + Math.Sign(dT) * (tolT * T);
                     velocity_T = velocity_T * -1;
                     rectangle.Velocity = velocity_T * T + velocity_N * N;
                 }

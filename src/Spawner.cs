@@ -63,7 +63,7 @@ namespace _490final
             SetTextureSpriteSheet("Spawner",3,1,0);
             UseSpriteSheet = true;
             // default frame, ie it is not animating
-            SetTextureSpriteAnimationFrames(0, 0, 0, 0, (uint)40, SpriteSheetAnimationMode.Normal);
+            SetTextureSpriteAnimationFrames(0, 0, 0, 0, 40, SpriteSheetAnimationMode.Normal);
             UseSpriteSheetAnimation = true;
 
             //stuff for movement
@@ -149,7 +149,7 @@ namespace _490final
             switch (state)
             {
                 case SpawnState.Idle:
-                    SetTextureSpriteAnimationFrames(0, 0, 0, 0, (uint)40, SpriteSheetAnimationMode.Normal);
+                    SetTextureSpriteAnimationFrames(0, 0, 0, 0, 40, SpriteSheetAnimationMode.Normal);
                     UseSpriteSheetAnimation = true;
                     break;
                 case SpawnState.Spawning:
@@ -198,7 +198,7 @@ namespace _490final
             // changes.
             if (ticks_to_spawn <= 0 && num_active < 10 && num_spawned < num_spawns)
             {
-                SetTextureSpriteAnimationFrames(2, 0, 2, 0, (uint)40, SpriteSheetAnimationMode.Normal);
+                SetTextureSpriteAnimationFrames(2, 0, 2, 0, 40, SpriteSheetAnimationMode.Normal);
                 UseSpriteSheetAnimation = true;
                 ticks_to_spawn = spawn_freq;
                 Money new_coin = new Money(Center, 5f, 5f);
@@ -226,12 +226,12 @@ namespace _490final
                 // spawn_freq 20 that is below 15 ticks.
                 if (ticks_to_spawn < spawn_freq * .75f && num_spawned < num_spawns)
                 {
-                    SetTextureSpriteAnimationFrames(1, 0, 1, 0, (uint)40, SpriteSheetAnimationMode.Normal);
+                    SetTextureSpriteAnimationFrames(1, 0, 1, 0, 40, SpriteSheetAnimationMode.Normal);
                     UseSpriteSheetAnimation = true;
                 }
                 else
                 {
-                    SetTextureSpriteAnimationFrames(0, 0, 0, 0, (uint)40, SpriteSheetAnimationMode.Normal);
+                    SetTextureSpriteAnimationFrames(0, 0, 0, 0, 40, SpriteSheetAnimationMode.Normal);
                     UseSpriteSheetAnimation = true;
                 }
             }
