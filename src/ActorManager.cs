@@ -119,12 +119,10 @@ namespace _490final
         }
         public bool HandleDoubleTap(Vector2 touchLocation, ref HudBar gameHud)
         {
-            // Always returns false.
-            bool noAction = false;
             HandleSingleTap(touchLocation);
             gameHud.ShowRemoveComponentMenu(currentSelected);
 
-            return noAction;
+            return false;
 
 
         }

@@ -239,8 +239,6 @@ namespace _490final
         /// <returns></returns>
         private bool TouchedButton( Vector2 touchLocation, int buttonIndex )
         {
-            bool returnValue = false;
-
             // Our checks assume top to bottom, left to right
             float touchY = touchLocation.Y;
             float touchX = touchLocation.X;
@@ -254,14 +252,13 @@ namespace _490final
             // If we didn't touch in bounds, we shouldn't add this now TAP
             if  ( (touchY > upperBoundary) || (touchY < lowerBoundary) || ( touchX < leftBoundary ) || ( touchX > rightBoundary ) ) {
                 buttonTouchState[buttonIndex] = false;
-                return returnValue;
+                return false;
             }
 
             menuButtons[buttonIndex].Color = Color.Green;
             buttonTouchState[buttonIndex] = true;
-            returnValue = true;
 
-            return returnValue;
+            return true;
 
         }
 
@@ -283,8 +280,7 @@ namespace _490final
             }
 
             if ( currentLevel != null ) {
-                 MachineComponent newComponent = currentLevel.getNewComponent(index);
-                 return newComponent;
+                 return currentLevel.getNewComponent(index);
             }
             
             return null;

@@ -126,8 +126,7 @@ namespace _490final
                         // Shot speed is fixed at 4 world units per tick, whatever the angle.
                         obj.Velocity = 4.0f * eXVec;
 
-                        Money theCoin = (Money)obj;
-                        theCoin.GetMoving();
+                        ((Money)obj).GetMoving();
                         
                         // state transition
                         beginCooldown();

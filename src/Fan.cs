@@ -118,7 +118,6 @@ namespace _490final
                     // Find the magnitude of the distance on the to the x-axis the center of the Ball is
                     float distanceAwayFromCenterFan = Vector2.Dot(vectorFromFanToBall, vectorToTurnTheBall);
 
-                    float radiusOfSweep = (distanceFromFanToTheBall * vectorForSweepingBall).Length() * (float)(Math.Sin(kTheta));
                     float ballSpeedAlongFan = Vector2.Dot(ball.Velocity, vectorForSweepingBall);
                     float ballSpeedAcrossFan = Vector2.Dot(ball.Velocity, vectorToTurnTheBall);
                     float sineOfTheta = (float)Math.Sin(kTheta);

@@ -336,8 +336,6 @@ namespace _490final
 
         private TapResult singleTapNoMenuState(Vector2 tapLocation, ref ActorManager gameActorMgr)
         {
-            TapResult taps = TapResult.tappedNothing;
-
             //we know that we have tapped on a space that holds no items
             float tappedY = tapLocation.Y;
             float tappedX = tapLocation.X;
@@ -361,9 +359,7 @@ namespace _490final
                     showAddComponentMenu();
                 }
                 
-                taps = TapResult.addComponent;
-
-                return taps;
+                return TapResult.addComponent;
             }            
 
             float zoomButtonTop = zoomButton.CenterY + zoomButton.Height / 2;
@@ -388,9 +384,7 @@ namespace _490final
                 {
                     zoomButton.Label = "Zoom-In";
                 }
-                taps = TapResult.zoom;
-
-                return taps;
+                return TapResult.zoom;
             }
 
 
@@ -427,11 +421,10 @@ namespace _490final
                     goStopButton.LabelColor = Color.White;
                 }
 
-                taps = TapResult.goStop;
-                return taps;
+                return TapResult.goStop;
             }
 
-            return taps;
+            return TapResult.tappedNothing;
         }
 
         // converts a value passed in relative to screen and converts it into a value that is relative to the world
