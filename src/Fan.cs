@@ -91,7 +91,7 @@ namespace _490final
 
 
 
-        protected void Blow(XNACS1Circle ball) // m4
+        protected void Blow(XNACS1Circle ball)
         {
             //Find the vector that represents the direction the fan blows
             Vector2 vectorForSweepingBall = FrontDirection;

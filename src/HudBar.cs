@@ -174,7 +174,7 @@ namespace _490final
                                                                         hudBackground.CenterY);
             timer.Width = hudBackground.Width * buttonSize;
             timer.Height = hudBackground.Height;
-            timer.Label = minutes.ToString("D2") + ":" + totalSeconds.ToString("D2"); ;
+            timer.Label = minutes.ToString("D2") + ":" + totalSeconds.ToString("D2");
 
             zoomButton.Center = new Vector2(hudBackground.CenterX + hudBackground.Width / 2 - hudBackground.Width * buttonSize * .5f,
                                                                         hudBackground.CenterY);

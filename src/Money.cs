@@ -149,7 +149,7 @@ namespace _490final
 
         // Methods to Ball-physics combination (or lack thereof)
         //------------------------------------------------------
-        public void GetMoving() //m1
+        public void GetMoving()
         {
             this.AddToAutoDrawSet();
 
@@ -167,7 +167,7 @@ namespace _490final
         //Methods for the coin and its owner to talk
         //-------------------------------------
         
-        public void collected() //m3
+        public void collected()
         {
             state = BallState.Hidden; //hide the coin
             this.RemoveFromAutoDrawSet(); //hide the coin
