@@ -81,7 +81,7 @@ namespace _490final
                 {
                     float distance = Math.Abs(Vector2.Distance(obj.Center, cannonHole.Center));
 
-                    if (distance < 5)
+                    if (distance < cannonHole.Radius)
                     {
                         ((Money)obj).setNewOwner(this);
                         beginShooting();
