@@ -11,22 +11,27 @@ namespace _490final
     /// </summary>
     class Fan : MachineComponent
     {
-        public static string menuImage = "fanButton";      /// <summary>
+        /// <summary>
         /// For storing images of the fan
         /// </summary>
-        public static string name = "Fan";                  /// <summary>
+        public static string menuImage = "fanButton";
+        /// <summary>
         /// For storing the names of the image and of the fan
         /// </summary>
-        protected const double kTheta = Math.PI/3;          /// <summary>
+        public static string name = "Fan";
+        /// <summary>
         /// For sweeping range used to detect an influenced ball
         /// </summary>
-        protected const float kWindForce = 4.2f;            /// <summary>
+        protected const double kTheta = Math.PI/3;
+        /// <summary>
         /// The magnitude of the effect of the wind coming out of the fan
         /// </summary>
+        protected const float kWindForce = 4.2f;
 
-        private XNACS1Rectangle areaOfEffect;               /// <summary>
+        /// <summary>
         /// Shows the area in front of the fan that the wind reaches
         /// </summary>
+        private XNACS1Rectangle areaOfEffect;
 
         /// <summary>
         /// If a center isn't given, then the placement is set to the top right corner of the screen.

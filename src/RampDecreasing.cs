@@ -7,12 +7,14 @@ namespace _490final
 {
     class RampDecreasing : Ramp
     {
-        public static string menuImage = "rampDecreasingButton"; /// <summary>
+        /// <summary>
         /// For storing images of the ramp
         /// </summary>
-        public static string name = "Decreasing Ramp"; /// <summary>
+        public static string menuImage = "rampDecreasingButton";
+        /// <summary>
         /// For storing the names of the image and of the ramp
         /// </summary>
+        public static string name = "Decreasing Ramp";
 
         /// <summary>
         /// If a center isn't given, then the placement is set to the top right corner of the screen.
@@ -24,17 +26,14 @@ namespace _490final
             : base(center, width, height, rotation, static_friction, bounce)
         {
             // The fixed -45 degrees replaces whatever rotation was passed to the constructor.
-            base.RotateAngle = -45.0f; /// <summary>
-            /// Sets the ramp rotation (left to right is top to bottom) (ramps will only be created at
-            /// 45 degree angles) (signs change depending on the ramp)
-            /// </summary>
-            base.Texture = "rampDecreasing"; /// <summary>
-            /// The texture for the ramp
-            /// </summary>
-            myType = ComponentType.rampDecreasing; /// <summary>
-            /// Sets the ramp to rampDecreasing, which lets another class be able to access it 
-            /// and detect which ramp is actually being used.
-            /// </summary>
+            // Sets the ramp rotation (left to right is top to bottom) (ramps will only be created at
+            // 45 degree angles) (signs change depending on the ramp)
+            base.RotateAngle = -45.0f;
+            // The texture for the ramp
+            base.Texture = "rampDecreasing";
+            // Sets the ramp to rampDecreasing, which lets another class be able to access it
+            // and detect which ramp is actually being used.
+            myType = ComponentType.rampDecreasing;
         }
     }
 }
