@@ -149,8 +149,8 @@ namespace _490final
                 timeStars[i].CenterY = verticalSpace;
                 // Thresholds run 90, 120, 150, 180 and 210 seconds. For example, 130 seconds
                 // passes only i = 2, 3 and 4, so the row shows 3 stars and adds 3 to numStars.
-                int timeInLevelStars = 60 + (i+1)*(30);
-                if (timeInLevelState <= timeInLevelStars)
+                int timeThreshold = 60 + (i+1)*(30);
+                if (timeInLevelState <= timeThreshold)
                 {
                     numStars++;
                     timeStars[i].AddToAutoDrawSet();

@@ -67,12 +67,12 @@ namespace _490final
             // A circle centred on an axis gets no push along that axis.
             float offsetRight = Vector2.Dot(distance, rightDir);
             float offsetNormal = Vector2.Dot(distance, normalDir);
-            float distRight = offsetRight == 0 ? 0 : 1 / offsetRight;
-            float distNormal = offsetNormal == 0 ? 0 : 1 / offsetNormal;
+            float scaleRight = offsetRight == 0 ? 0 : 1 / offsetRight;
+            float scaleNormal = offsetNormal == 0 ? 0 : 1 / offsetNormal;
 
             // Update the velocities to greater speed
-            vRight += pushForce * distRight;
-            vNormal += pushForce * distNormal;
+            vRight += pushForce * scaleRight;
+            vNormal += pushForce * scaleNormal;
 
             // Combine velocities
             circle.Velocity = vRight * rightDir + vNormal * normalDir;
